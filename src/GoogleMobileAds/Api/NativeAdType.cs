@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// List of supported native ad types.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// A CustomTemplateAd
+        /// </summary>
+        CustomTemplate
+    }
+}
