@@ -18,7 +18,8 @@ public class VR_RaycastingControl : MonoBehaviour
 	public float zoomOutTimer = 4f;
 
 	/// <summary>
-	/// Static, so it is shared by every instance; each Start clears it.
+	/// Static, so it is shared by every instance. Start and GunFire set FPSInputController.firstFire
+	/// instead, which startDecreasingHealth waits for.
 	/// </summary>
 	public static bool firstFire;
 
@@ -39,7 +40,7 @@ public class VR_RaycastingControl : MonoBehaviour
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		camera = GetComponent<Camera>();
 		gunHanddle = player.GetComponent<GunHanddle>();
-		firstFire =false;
+		FPSInputController.firstFire =false;
 	}
 	
 	// Update is called once per frame
@@ -141,7 +142,7 @@ public class VR_RaycastingControl : MonoBehaviour
 
 		gunHanddle.Shoot();
 		fireTimer = 0.5f;
-		firstFire = true;
+		FPSInputController.firstFire = true;
 		// FirstFireDone goes only to an existing ImpFunctions object; DontRequireReceiver avoids
 		// an error when no handler exists.
 		if(GameObject.Find("ImpFunctions"))

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BinocAnimSkipBtn : MonoBehaviour
+{
+	public static bool showDescAnimation;
+}

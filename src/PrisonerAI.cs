@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PrisonerAI : MonoBehaviour
+{
+	public static bool lockBroken;
+}

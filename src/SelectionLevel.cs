@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SelectionLevel : MonoBehaviour
+{
+	public static int imageCount;
+}
