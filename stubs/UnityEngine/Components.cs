@@ -82,7 +82,14 @@ namespace UnityEngine.UI
 
 	public class Image : Behaviour
 	{
-		public float fillAmount = 1;
+		float fill = 1;
 		public Color color;
+
+		// Kept within 0..1, as in Unity.
+		public float fillAmount
+		{
+			get { return fill; }
+			set { fill = Math.Clamp(value, 0, 1); }
+		}
 	}
 }
