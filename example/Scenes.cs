@@ -17,9 +17,20 @@ public static class Scenes
 	{
 		Engine.scenes = new[] { "Menu", "MissionSelection", "Store", "MiddleEastScene" }
 			.Concat(Enumerable.Range(1, 9).Select(n => "Level" + n)).ToArray();
-		Engine.builders["Menu"] = Menu;
-		Engine.builders["MissionSelection"] = MissionSelection;
-		foreach (var level in Engine.scenes.Skip(4)) Engine.builders[level] = Mission;
+		Engine.builders["Menu"] = Fresh(Menu);
+		Engine.builders["MissionSelection"] = Fresh(MissionSelection);
+		foreach (var level in Engine.scenes.Skip(4)) Engine.builders[level] = Fresh(Mission);
+	}
+
+	// Each build starts the shown and watched lists anew.
+	static Action Fresh(Action build)
+	{
+		return () =>
+		{
+			shown.Clear();
+			watched.Clear();
+			build();
+		};
 	}
 
 	static GameObject Blank(string name, bool active = false, Transform parent = null, params Type[] components)

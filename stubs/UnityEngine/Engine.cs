@@ -119,17 +119,27 @@ namespace UnityEngine
 			var method = Method(script, name);
 			if (method == null) return false;
 			try { method.Invoke(script, null); }
-			catch (TargetInvocationException e)
-			{
-				var report = script.GetType().Name + "." + name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message;
-				if (reported.Add(report)) Console.WriteLine(report);
-			}
+			catch (TargetInvocationException e) { Report(script, name, e.InnerException); }
 			return true;
+		}
+
+		static void Report(MonoBehaviour script, string name, Exception e)
+		{
+			var report = script.GetType().Name + "." + name + ": " + e.GetType().Name + ": " + e.Message;
+			if (reported.Add(report)) Console.WriteLine(report);
 		}
 
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (!routine.MoveNext()) return;
+			try
+			{
+				if (!routine.MoveNext()) return;
+			}
+			catch (Exception e)
+			{
+				Report(owner, "coroutine", e);
+				return;
+			}
 			var wait = routine.Current as WaitForSeconds;
 			routines.Add((owner, routine, Time.time + (wait == null ? 0 : wait.seconds)));
 		}

@@ -59,8 +59,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			bool activated = value && !activeSelf;
 			activeSelf = value;
-			if (value) Engine.AwakeActive();
+			if (activated) Engine.AwakeActive();
 		}
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
