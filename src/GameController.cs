@@ -671,9 +671,6 @@ public class GameController : MonoBehaviour
         
         
         clickSound();
-        // This synchronous load is queued first; the async load chosen below is still started in
-        // the same frame.
-        Application.LoadLevel(Application.loadedLevel + 1);
 
         if (asyncvar == null)
         {
@@ -711,6 +708,10 @@ public class GameController : MonoBehaviour
             else if (Application.loadedLevelName == "Level8")
             {
                 LoadALevel("Level9");
+            }
+            else
+            {
+                Application.LoadLevel(Application.loadedLevel + 1);
             }
         }
         

@@ -37,8 +37,9 @@ public class level6HelicopterAI : MonoBehaviour
 		}
 
 
-		// The index advances only once the helicopter is within 0.5 units of the current point.
-		if(Vector3.Distance(transform.position,FlyingPoints[pointIndex].transform.position) < 0.5f)
+		// The index advances only once the helicopter is within 0.5 units of the current point, and
+		// stays on the last point.
+		if(pointIndex < FlyingPoints.Length - 1 && Vector3.Distance(transform.position,FlyingPoints[pointIndex].transform.position) < 0.5f)
 		pointIndex++;
 	}
 

@@ -188,6 +188,9 @@ public class JobTests
 		Assert.True(Application.loadedLevelName == "Level3" && GameObject.Find("Player") != player);
 		Do("click NextMission");
 		Assert.Equal("Level4", Application.loadedLevelName);
+		player = GameObject.Find("Player");
+		Do("wait 0.1");
+		Assert.Same(player, GameObject.Find("Player"));
 		Do("click NextButton");
 		Assert.Equal("Level5", Application.loadedLevelName);
 		player = GameObject.Find("Player");
@@ -277,6 +280,11 @@ public class JobTests
 		Assert.True(helicopter.transform.position.z > 79);
 		Assert.True(Until(() => anim() == 1) < 15);
 		Assert.True(Vector3.Distance(helicopter.transform.position, GameObject.Find("leftforward").transform.position) < 1);
+
+		var flight = helicopter.GetComponent<level6HelicopterAI>();
+		helicopter.transform.position = flight.FlyingPoints[3].transform.position;
+		Do("wait 0.1");
+		Assert.Equal(3, flight.pointIndex);
 	}
 
 	[Fact]

@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 		static readonly HashSet<string> reported = new HashSet<string>();
-		internal static string pendingLoad;
+		internal static string pendingLoad, asyncLoad;
 		static bool building;
 
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
@@ -80,12 +80,11 @@ namespace UnityEngine
 				Kill(due.obj);
 			}
 			Input.released.Clear();
-			if (pendingLoad != null)
-			{
-				var scene = pendingLoad;
-				pendingLoad = null;
-				Load(scene);
-			}
+			// An async load goes on past a load beside it and ends in its own frame.
+			var scene = pendingLoad ?? asyncLoad;
+			if (pendingLoad != null) pendingLoad = null;
+			else asyncLoad = null;
+			if (scene != null) Load(scene);
 		}
 
 		static IEnumerable<MonoBehaviour> Live()
@@ -173,7 +172,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.pendingLoad = name; }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
-			LoadLevel(name);
+			Engine.asyncLoad = name;
 			return new AsyncOperation();
 		}
 
