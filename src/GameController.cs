@@ -417,7 +417,7 @@ public class GameController : MonoBehaviour
 
         if (isPause)
         {
-            if (PlayerPrefs.GetString("m_Language", "English").ToString() == "English")
+            if (PlayerPrefs.GetString("m_Language", "English") == "English")
             {
                 if (hintText)
                 {
@@ -426,7 +426,7 @@ public class GameController : MonoBehaviour
                     hintText.text = hintsLines[Random.Range(0, hintsLines.Length)];
                 }
             }
-            else if (PlayerPrefs.GetString("m_Language", "English").ToString() == "Chinese")
+            else if (PlayerPrefs.GetString("m_Language", "English") == "Chinese")
             {
                 if (hintText)
                 {

@@ -9,7 +9,7 @@ public class deleteFakeEnemy : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		Destroy(myFake.gameObject);
+		Destroy(myFake);
 	}
 
 	// Use this for initialization

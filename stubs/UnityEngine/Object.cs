@@ -51,7 +51,6 @@ namespace UnityEngine
 				AddComponent(type);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy
 		{
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
