@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that play rests on.</summary>
 public class RuleTests
 {
 	public RuleTests() { Reset(); }

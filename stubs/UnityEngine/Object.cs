@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not rebuilt): objects, components and the scene hierarchy, with
-// Unity's semantics where the game's jobs depend on them.
+// Unity's semantics where the game depends on them.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,13 +5,13 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>One test a job of shared/JOBS.md, each from the example's start.</summary>
-public class JobTests
+/// <summary>One test for each thing the game offers a player, each from the example's start.</summary>
+public class PlayTests
 {
-	public JobTests() { Reset(); }
+	public PlayTests() { Reset(); }
 
 	[Fact]
-	public void Job01_MenuSeedsSettingsAndShowsLoadingOnFirstVisitOnly()
+	public void MenuSeedsSettingsAndShowsLoadingOnFirstVisitOnly()
 	{
 		Do("load Menu", "wait 4.9");
 		Assert.Equal(new[] { "True", "True", "False" }, new[] { "SoundOn", "MusicOn", "AdsFree" }.Select(k => PlayerPrefs.GetString(k)));
@@ -25,7 +25,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_ToggledSoundAndMusicAreKeptForLaterScenes()
+	public void ToggledSoundAndMusicAreKeptForLaterScenes()
 	{
 		Do("load Menu", "wait 5.1", "click ToggleSound", "click ToggleMusic");
 		Assert.True(Shown("SoundOffGO") && !Shown("SoundOnGO") && Shown("MusicOffGO") && !Shown("MusicOnGO") && !Shown("BGMusicGO"));
@@ -39,7 +39,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_MenuButtonsAndEscape()
+	public void MenuButtonsAndEscape()
 	{
 		Do("load Menu", "wait 5.1", "press Escape");
 		Assert.True(Shown("exitDialogueCanvas") && !Shown("NormalCanvas"));
@@ -62,7 +62,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_ClearedMissionsShowUnlockedAndHelpArrowOnFirstInstall()
+	public void ClearedMissionsShowUnlockedAndHelpArrowOnFirstInstall()
 	{
 		Do("pref level1Clear true", "pref level3Clear true", "pref level4Clear True", "load MissionSelection", "wait 0.1");
 		Assert.True(Shown("unlockedImage1") && !Shown("lockedImage1") && Shown("unlockedImage3") && !Shown("lockedImage3"));
@@ -74,7 +74,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_HudCountersAndAHealthKit()
+	public void HudCountersAndAHealthKit()
 	{
 		Do("pref TotalHealthKits 2", "pref TotalBullets 7", "load Level1", "wait 0.1");
 		Assert.Equal(new[] { "3", "7", "2" }, new[] { "EnemiesCounter", "BulletsCounter", "noOfKits" }.Select(Text));
@@ -97,7 +97,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_GazeZoomsAndFiresAndStartsTheHealthTimer()
+	public void GazeZoomsAndFiresAndStartsTheHealthTimer()
 	{
 		Do("load Level1", "wait 0.1");
 		var receiver = GameObject.Find("ImpFunctions").AddComponent<FirstFireReceiver>();
@@ -117,7 +117,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_PauseStopsPlayAndAsksForAdsThenResumes()
+	public void PauseStopsPlayAndAsksForAdsThenResumes()
 	{
 		Do("pref AdsFree False", "load Level1", "wait 0.1");
 		var hints = Script<GameController>("GameController").hintsLines;
@@ -134,7 +134,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_AllEnemiesKilledCompletesCreditsAndLoadsTheNextMission()
+	public void AllEnemiesKilledCompletesCreditsAndLoadsTheNextMission()
 	{
 		Do("pref TotalCash 100", "pref LevelLoadNow 1", "load Level1", "wait 0.1");
 		Kill("Soldier", "Gunner", "Truck");
@@ -154,7 +154,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_DeathShowsTheFailedScreenAndReloadsTheMission()
+	public void DeathShowsTheFailedScreenAndReloadsTheMission()
 	{
 		Do("pref TotalCash 10", "load Level1", "wait 0.1");
 		Kill("Soldier");
@@ -180,7 +180,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_MissionButtonsLoadTheirScenes()
+	public void MissionButtonsLoadTheirScenes()
 	{
 		Do("load Level3", "wait 0.1");
 		var player = GameObject.Find("Player");
@@ -201,7 +201,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_Level9CompletesOnlyThroughThePrisoner()
+	public void Level9CompletesOnlyThroughThePrisoner()
 	{
 		Do("load Level9", "wait 0.1");
 		Kill("Soldier", "Gunner", "Truck");
@@ -224,7 +224,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_BriefingTypesThreeMessagesInTurn()
+	public void BriefingTypesThreeMessagesInTurn()
 	{
 		Do("pref SoundOn True", "pref MusicOn True", "load Level1", "wait 0.5");
 		var briefing = Script<TyperEffectLevel3>("Briefing");
@@ -239,7 +239,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_PatrolDrivesStopsWaitsTwoToFourSecondsAndDrivesOn_StaticEnemyStays()
+	public void PatrolDrivesStopsWaitsTwoToFourSecondsAndDrivesOn_StaticEnemyStays()
 	{
 		Do("load Level1", "wait 0.5");
 		var truck = GameObject.Find("Truck").transform;
@@ -269,7 +269,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_HelicopterRisesFliesForwardAndTurnsLeft()
+	public void HelicopterRisesFliesForwardAndTurnsLeft()
 	{
 		Do("load Level6", "wait 1");
 		var helicopter = GameObject.Find("Helicopter");
@@ -288,7 +288,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_SceneProps()
+	public void SceneProps()
 	{
 		Do("load Level1");
 		Assert.True(Shown("myFake"));
